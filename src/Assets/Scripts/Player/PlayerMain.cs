@@ -542,6 +542,7 @@ public class PlayerMain : MonoBehaviour
 
             case "LevelChange":
                 {
+                        scoreSaver.playerScore = score;
                         if (SceneManager.GetActiveScene().name != "TheTutorial")
                         {
                             spawner.GetComponent<EnemySpawnerParent>().LevelSwitcher();
