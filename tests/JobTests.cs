@@ -171,6 +171,8 @@ public class JobTests
         Assert.InRange(Player.minigunMagazine, 194, 197);
         Play("Mouse0 1500");
         Assert.Equal(PlayerMain.weapon.PISTOL, Player.currentGun);
+        Assert.Same(Player.pistolSprite, Player.gun.GetComponent<SpriteRenderer>().sprite);
+        Assert.Equal(new Vector3(7, 0.8f, 0), GameObject.Find("Barrel1").transform.localPosition);
         Assert.Equal(11, Player.currentAmmo);
         Play("A 80", "E");
         Assert.Equal(12, Player.currentAmmo);

@@ -334,6 +334,9 @@ public class PlayerMain : MonoBehaviour
             audioSources[8].Play();
             audioSources[6].Pause();
             currentGun = weapon.PISTOL;
+            gun.GetComponent<SpriteRenderer>().sprite = pistolSprite;
+            laser.transform.localPosition = new Vector3(4.5f, 0.38f, 0);
+            barrel.transform.localPosition = new Vector3(7f, 0.8f, 0);
 
         }
     }
