@@ -39,7 +39,7 @@ public static class Game
         zombie.Drop1 = pickups[4];
         zombie.Drop2 = pickups[1];
         zombie.Drop3 = pickups[3];
-        zombie.ZombieOurs = zombie.gameObject.AddComponent<SpriteRenderer>();
+        zombie.ZombieSprite = zombie.gameObject.AddComponent<SpriteRenderer>();
         zombie.gameObject.AddComponent<Animator>();
         invincibilityPowerUp = Make("Invincibility", assets);
         adrenalinePowerUp = Make("Adrenaline", assets);

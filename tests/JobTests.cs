@@ -212,7 +212,7 @@ public class JobTests
         var distance = Math.Abs(zombie.transform.position.x - At.x);
         Play("wait 30");
         Assert.True(Math.Abs(zombie.transform.position.x - At.x) < distance);
-        Assert.Equal(zombie.transform.position.x < At.x, zombie.ZombieOurs.flipX);
+        Assert.Equal(zombie.transform.position.x < At.x, zombie.ZombieSprite.flipX);
         zombie.HP = 0;
         Play("wait 1");
         Assert.Equal(100, Player.score);

@@ -102,7 +102,7 @@ public class EnemySpawnerParent : MonoBehaviour
         {
             var EK = GO.GetComponent<EnemyType1>();
 
-            if (EK != null && EK.myurdered == true)
+            if (EK != null && EK.murdered == true)
             {
                 EK.GetComponent<EnemyType1>().Destroy();
             }

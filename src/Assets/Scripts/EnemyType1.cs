@@ -7,12 +7,12 @@ public class EnemyType1 : MonoBehaviour
     Vector3 DropBox;
     Vector3 PlayerLoc;
     public float DropLocX, DropLocY, HP;
-    public GameObject[] PlayerDoxxer;
+    public GameObject[] Players;
     public GameObject SpawnerKillerParent;
     public GameObject Drop1, Drop2, Drop3;
-    public bool myurdered;
+    public bool murdered;
     public System.Action Killed;
-    public SpriteRenderer ZombieOurs;
+    public SpriteRenderer ZombieSprite;
     Random drop = new Random();  // rng for loot dropping
     int dropRate;
     Animator anim;
@@ -22,7 +22,7 @@ public class EnemyType1 : MonoBehaviour
     void Start()
     {
         player = GameObject.Find("Player").GetComponent<PlayerMain>();
-        PlayerDoxxer = GameObject.FindGameObjectsWithTag("Player");
+        Players = GameObject.FindGameObjectsWithTag("Player");
         anim = GetComponent<Animator>();  // gets Animator Controller for Zombie Attack Animation
     }
 
@@ -57,24 +57,24 @@ public class EnemyType1 : MonoBehaviour
 
         if (HP <= 0)
         {
-            myurdered = true;
+            murdered = true;
 
             player.score += 100;
 
             GameObject.FindGameObjectWithTag("SpawnerHandler").GetComponent<EnemySpawnerParent>().ZombieKilled();
         }
 
-        PlayerLoc = PlayerDoxxer[0].transform.position;
+        PlayerLoc = Players[0].transform.position;
 
         if (PlayerLoc.x > transform.position.x)
         {
             transform.position += transform.right * Speed * Time.deltaTime;
-            ZombieOurs.flipX = true;
+            ZombieSprite.flipX = true;
         }
         else if (PlayerLoc.x < transform.position.x)
         {
             transform.position += transform.right * -Speed * Time.deltaTime;
-            ZombieOurs.flipX = false;
+            ZombieSprite.flipX = false;
         }
 
     }
