@@ -49,7 +49,7 @@ public class EnemySpawnerParent : MonoBehaviour
                 {
                     amountOfEnemiesSpawned++;
                     timer = 0;
-                    ES.GetComponent<EnemySpawner>().spawn();
+                    ES.spawn();
                 }
             }
         }
@@ -104,7 +104,7 @@ public class EnemySpawnerParent : MonoBehaviour
 
             if (EK != null && EK.murdered == true)
             {
-                EK.GetComponent<EnemyType1>().Destroy();
+                EK.Destroy();
             }
         }
     }

@@ -98,11 +98,11 @@ public class UI : MonoBehaviour
         {
             if (player.currentAmmo < i + 1)
             {
-                ammo[i].gameObject.SetActive(false);
+                ammo[i].SetActive(false);
             }
             else
             {
-                ammo[i].gameObject.SetActive(true);
+                ammo[i].SetActive(true);
             }
 
         }
@@ -112,7 +112,7 @@ public class UI : MonoBehaviour
     {
         for(int i =0; i < ammo.Length; i++)
         {
-            ammo[i].gameObject.SetActive(true);
+            ammo[i].SetActive(true);
         }
     }
 

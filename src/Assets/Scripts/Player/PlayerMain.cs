@@ -548,7 +548,7 @@ public class PlayerMain : MonoBehaviour
                         scoreSaver.playerScore = score;
                         if (SceneManager.GetActiveScene().name != "TheTutorial")
                         {
-                            spawner.GetComponent<EnemySpawnerParent>().LevelSwitcher();
+                            spawner.LevelSwitcher();
 
                         } else
                         {
@@ -777,8 +777,8 @@ public class PlayerMain : MonoBehaviour
         {
             case 3:
                 {
-                    audioSources[10].Stop(); ;
-                    audioSources[9].Stop(); ;
+                    audioSources[10].Stop();
+                    audioSources[9].Stop();
                     break;
                 }
 
@@ -870,7 +870,7 @@ public class PlayerMain : MonoBehaviour
         if(this.transform.position.y >= 3.7f)
         {
             touchingFloor = true;
-        } else if (this.transform.position.y < 3.7)
+        } else if (this.transform.position.y < 3.7f)
         {
             touchingFloor = false;
         }
